@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class AbstractButtonHandler : MonoBehaviour {
+
+    InputEvents input;
+    AbstractInputController control;
+    InputReferences inputRef;
+
+    void Start ()
+    {
+	
+	}
+
+    /// <summary>
+    /// Puts the name on the stored reference, then asks the controller to read it.
+    /// </summary>
+    public void SetDown(string name)
+    {
+        this.inputRef.inputButtonName = name;
+        control.ReadInput(inputRef);
+    }
+}
