@@ -439,6 +439,7 @@ public class MenuManager : MonoBehaviour
 		GlobalStack.selectperson = SelectedNinja;
         Model_Ninja[SelectedNinja].SetActive(false);
         Panel_NinjaSelect.SetActive(false);
+        NextPanel.SetActive(true);
 		GlobalStack.persongender = genderPlayer [SelectedNinja];
 		FindObjectOfType<LANRIDORFlurry>().pSetEventStr("Player selected ninja "+SelectedNinja);
     }

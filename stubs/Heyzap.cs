@@ -36,8 +36,8 @@ namespace Heyzap
 		{
 			if (!available.Remove(tag))
 				return;
-			Debug.Log("Showing " + kind + " ad " + tag);
 			listener?.Invoke("show", tag);
+			Debug.Log("Showing " + kind + " ad " + tag);
 			listener?.Invoke("hide", tag);
 		}
 	}

@@ -5,8 +5,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 public class UIHelperTests
 {
 	static List<UIVertex> Mesh(params (float x, float y)[] points) =>
