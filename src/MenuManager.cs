@@ -537,10 +537,10 @@ public class MenuManager : MonoBehaviour
     {
         animcountcurrent++;
         selectedBondage+=count;
-        // Bondage wraps only upward; a negative step leaves a negative index and the lookup below
-        // throws.
         if (selectedBondage >= materialsM.Length)
             selectedBondage -= materialsM.Length;
+        if (selectedBondage < 0)
+            selectedBondage += materialsM.Length;
         //паттерны кастома
         if (myCustomBondage[selectedBondage] == 1)
         {
@@ -657,9 +657,8 @@ public class MenuManager : MonoBehaviour
     {
 		var money = PlayerPrefs.GetInt("money");
 		beltlvl = PlayerPrefs.GetInt("beltlevel" + SelectedNinja);
-        // The check allows the last belt, so a purchase there moves the level to maxbeltlvl, and
-        // then BeltCosts, maxdamage and maxstamina are indexed one past the last belt.
-        if (beltlvl <= maxbeltlvl-1)
+        // The last belt, maxbeltlvl - 1, is the end: nothing is bought past it.
+        if (beltlvl < maxbeltlvl-1)
         {
             if (money >= BeltCosts[beltlvl])
             {
@@ -934,8 +933,7 @@ public class MenuManager : MonoBehaviour
     public void SetSelected()
     {
         // Each loop only steps forward and relies on wrap-around, so it ends within one full
-        // cycle; bondage, which never wraps below 0, ends the same way as long as both indices
-        // start in range.
+        // cycle.
         while (selectBondage != selectedBondage)
         {
             ChangeBondage(1);

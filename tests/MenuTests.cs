@@ -127,6 +127,28 @@ public class MenuTests : Playing
 	}
 
 	[Fact]
+	public void SteppingBackFromTheFirstBondageShowsTheLast()
+	{
+		Start();
+		string screen = Do("ChangeBondage -1");
+		Assert.Contains("textCosts[0]: 400\n", screen);
+		Assert.Contains("btnBuyCustoms[0]", Shown(screen));
+		Assert.Equal("materialsM[7]", Part<Renderer>("personsMeshBondage[0]").material.name);
+	}
+
+	[Fact]
+	public void TheLastBeltCannotBeBoughtPast()
+	{
+		PlayerPrefs.SetInt("money", 5000);
+		PlayerPrefs.SetInt("beltlevel0", 7);
+		Start();
+		string screen = Do("_TryToBuyBelt");
+		Assert.Contains("Text_Money: 5000\n", screen);
+		Assert.Equal(7, PlayerPrefs.GetInt("beltlevel0"));
+		Assert.Contains("beltlvlText: 8 / 8\n", Restart());
+	}
+
+	[Fact]
 	public void ALockedArenaShowsItsPriceAndIsBoughtAndChosen()
 	{
 		PlayerPrefs.SetInt("money", 2500);
