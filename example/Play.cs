@@ -23,6 +23,7 @@ public static class Play
 	public static void Start()
 	{
 		Host.builders[0] = Scenes.Menu;
+		Host.builders[1] = Scenes.Fight;
 		Application.LoadLevel(0);
 		Pass(1f);
 	}
@@ -42,6 +43,10 @@ public static class Play
 					break;
 				case "key":
 					Host.Press(Enum.Parse<KeyCode>(words[1]));
+					break;
+				case "KO":
+					UFE.GetControlsScript(int.Parse(words[1])).currentLifePoints = 0f;
+					Scenes.afterBattle.SetActive(true);
 					break;
 				case "wait":
 					seconds = float.Parse(words[1], CultureInfo.InvariantCulture);

@@ -8,7 +8,8 @@ public class AbstractButtonHandler : MonoBehaviour {
 
     void Start ()
     {
-	
+        inputRef = new InputReferences();
+        control = GameObject.Find("Player1").GetComponent<AbstractInputController>();
 	}
 
     /// <summary>

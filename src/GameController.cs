@@ -62,6 +62,7 @@ public class GameController : MonoBehaviour {
         GlobalStack.Saver();
 		UFE.EndGame ();
 		PlayerPrefs.SetInt ("money", PlayerPrefs.GetInt("money") + (int)(scorevalue));
+		PlayerPrefs.SetInt ("NotFirstRun", 1);
 		Application.LoadLevel (0);
 	}
     void OnApplicationQuit()
