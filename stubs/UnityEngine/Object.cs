@@ -89,7 +89,6 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
-		public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
 	}
 
 	public class Transform : Component

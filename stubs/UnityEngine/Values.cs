@@ -12,9 +12,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random random = new System.Random();
-
-		public static void InitState(int seed) => random = new System.Random(seed);
+		static readonly System.Random random = new System.Random();
 
 		/// <summary>Both ends are included.</summary>
 		public static float Range(float min, float max) => min + (max - min) * (float)(random.Next(int.MaxValue) / (double)(int.MaxValue - 1));
