@@ -565,8 +565,7 @@ public class MenuManager : MonoBehaviour
         else
         {
             Material[] mats = personsMeshBondage[SelectedNinja].materials;
-            // Both genders use materialsM for bondage.
-            mats[0] = materialsM[selectedBondage];
+            mats[0] = materialsW[selectedBondage];
             personsMeshBondage[SelectedNinja].materials = mats;
         }
     }

@@ -137,6 +137,14 @@ public class MenuTests : Playing
 	}
 
 	[Fact]
+	public void AFemaleFightersBondageIsPreviewedFromTheWomensMaterials()
+	{
+		Start();
+		Do("_ChangeNinja 1", "ChangeBondage 2");
+		Assert.Equal("materialsW[2]", Part<Renderer>("personsMeshBondage[1]").material.name);
+	}
+
+	[Fact]
 	public void TheLastBeltCannotBeBoughtPast()
 	{
 		PlayerPrefs.SetInt("money", 5000);
