@@ -460,10 +460,11 @@ public class MenuManager : MonoBehaviour
         if (myCustomKimono[selectedKimono] == 1)
         {
             btnBuyCustoms[1].SetActive(false);
-            // The select button is shown only when the shown part differs from the chosen one; it
-            // is never hidden here when they match, so a stale button can stay active.
+            // The select button is shown only when the shown part differs from the chosen one.
             if (selectKimono != selectedKimono)
                 btnSelectCustoms[1].SetActive(true);
+            else
+                btnSelectCustoms[1].SetActive(false);
             textCosts[1].text = "Purchased";
         }
         else
@@ -506,6 +507,8 @@ public class MenuManager : MonoBehaviour
             btnBuyCustoms[3].SetActive(false);
             if (selectPants != selectedPants)
                 btnSelectCustoms[3].SetActive(true);
+            else
+                btnSelectCustoms[3].SetActive(false);
             textCosts[3].text = "Purchased";
         }
         else
@@ -547,6 +550,8 @@ public class MenuManager : MonoBehaviour
             btnBuyCustoms[0].SetActive(false);
             if (selectBondage != selectedBondage)
                 btnSelectCustoms[0].SetActive(true);
+            else
+                btnSelectCustoms[0].SetActive(false);
             textCosts[0].text = "Purchased";
         }
         else
@@ -589,6 +594,8 @@ public class MenuManager : MonoBehaviour
             btnBuyCustoms[2].SetActive(false);
             if (selectGloves != selectedGloves)
                 btnSelectCustoms[2].SetActive(true);
+            else
+                btnSelectCustoms[2].SetActive(false);
             textCosts[2].text = "Purchased";
         }
         else
