@@ -93,8 +93,8 @@ public class RandomAI : AbstractInputController
 						// Forward and back are rolled separately, and both hitting cancels to 0.
 						// Mathf.Sign gives 1 for a zero difference.
 						finalInput			= Mathf.Sign(horizontalDifference) * 
-							((Random.Range(00f,1f) < behaviour.movingForwardProbability ? 1f : 0f) 
-							- (Random.Range(00f,1f) < behaviour.movingBackProbability	? 1f : 0f));
+							((Random.Range(0f,1f) < behaviour.movingForwardProbability ? 1f : 0f) 
+							- (Random.Range(0f,1f) < behaviour.movingBackProbability	? 1f : 0f));
 					}
 					
 					return new InputEvents(finalInput);
@@ -103,35 +103,35 @@ public class RandomAI : AbstractInputController
 					if(UFE.config.aiOptions.moveWhenEnemyIsDown || !enemyDown){
 						// Jump gives +1 and the back roll gives -1. Both together cancel.
 						finalInput = (Random.Range(0f,1f) < behaviour.jumpingProbability ? 1f : 0f)
-							- (Random.Range(00f,1f) < behaviour.movingBackProbability ? 1f : 0f);
+							- (Random.Range(0f,1f) < behaviour.movingBackProbability ? 1f : 0f);
 					}
 					
 					return new InputEvents(finalInput);
 				}else if(UFE.config.aiOptions.attackWhenEnemyIsDown || !enemyDown){
 					if(inputReference.engineRelatedButton == ButtonPress.Button1){
-						return new InputEvents((Random.Range(00f,1f) < behaviour.attackProbability));
+						return new InputEvents((Random.Range(0f,1f) < behaviour.attackProbability));
 					}else if(inputReference.engineRelatedButton == ButtonPress.Button2){
-						return new InputEvents((Random.Range(00f,1f) < behaviour.attackProbability));
+						return new InputEvents((Random.Range(0f,1f) < behaviour.attackProbability));
 					}else if(inputReference.engineRelatedButton == ButtonPress.Button3){
-						return new InputEvents((Random.Range(00f,1f) < behaviour.attackProbability));
+						return new InputEvents((Random.Range(0f,1f) < behaviour.attackProbability));
 					}else if(inputReference.engineRelatedButton == ButtonPress.Button4){
-						return new InputEvents((Random.Range(00f,1f) < behaviour.attackProbability));
+						return new InputEvents((Random.Range(0f,1f) < behaviour.attackProbability));
 					}else if(inputReference.engineRelatedButton == ButtonPress.Button5){
-						return new InputEvents((Random.Range(00f,1f) < behaviour.attackProbability));
+						return new InputEvents((Random.Range(0f,1f) < behaviour.attackProbability));
 					}else if(inputReference.engineRelatedButton == ButtonPress.Button6){
-						return new InputEvents((Random.Range(00f,1f) < behaviour.attackProbability));
+						return new InputEvents((Random.Range(0f,1f) < behaviour.attackProbability));
 					}else if(inputReference.engineRelatedButton == ButtonPress.Button7){
-						return new InputEvents((Random.Range(00f,1f) < behaviour.attackProbability));
+						return new InputEvents((Random.Range(0f,1f) < behaviour.attackProbability));
 					}else if(inputReference.engineRelatedButton == ButtonPress.Button8){
-						return new InputEvents((Random.Range(00f,1f) < behaviour.attackProbability));
+						return new InputEvents((Random.Range(0f,1f) < behaviour.attackProbability));
 					}else if(inputReference.engineRelatedButton == ButtonPress.Button9){
-						return new InputEvents((Random.Range(00f,1f) < behaviour.attackProbability));
+						return new InputEvents((Random.Range(0f,1f) < behaviour.attackProbability));
 					}else if(inputReference.engineRelatedButton == ButtonPress.Button10){
-						return new InputEvents((Random.Range(00f,1f) < behaviour.attackProbability));
+						return new InputEvents((Random.Range(0f,1f) < behaviour.attackProbability));
 					}else if(inputReference.engineRelatedButton == ButtonPress.Button11){
-						return new InputEvents((Random.Range(00f,1f) < behaviour.attackProbability));
+						return new InputEvents((Random.Range(0f,1f) < behaviour.attackProbability));
 					}else if(inputReference.engineRelatedButton == ButtonPress.Button12){
-						return new InputEvents((Random.Range(00f,1f) < behaviour.attackProbability));
+						return new InputEvents((Random.Range(0f,1f) < behaviour.attackProbability));
 					}
 				}
 			}
