@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Controller_Screen : MonoBehaviour {
 
-    bool i;
+    bool paused;
 	void Start () {
         
 	}
@@ -11,7 +11,7 @@ public class Controller_Screen : MonoBehaviour {
 		// Z alternates timeScale between 0 and 1, tracking only its own presses.
 		if (Input.GetKeyDown(KeyCode.Z))
         {
-            if (i)
+            if (paused)
             {
                 Time.timeScale = 1;
             }
@@ -19,7 +19,7 @@ public class Controller_Screen : MonoBehaviour {
             {
                 Time.timeScale = 0;
             }
-            i = !i;
+            paused = !paused;
         }
 	}
 }

@@ -10,21 +10,21 @@ public class ShowHide : MonoBehaviour {
     public GameObject btn1;
     public GameObject btn2;
 
-    bool b;
+    bool menuShown;
 
     int i;
 
     void Update () {
 
-        b = false;
+        menuShown = false;
 
         foreach (GameObject o in menu) {
             if (o.activeSelf) {
-                b = true;
+                menuShown = true;
             }
         }
 
-        if (b) {
+        if (menuShown) {
             if (!btn1.activeSelf) {
                 btn1.SetActive(true);
             }
