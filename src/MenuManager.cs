@@ -176,20 +176,20 @@ public class MenuManager : MonoBehaviour
 		for (int a = 1; a < NinjaCosts.Length; a++) {
 			// Starting stats are a fixed budget split between health and damage: price / 1000 * 6,
 			// so a 500-coin fighter gets 3 points and a 1000-coin fighter gets 6.
-			int b = (int)((NinjaCosts [a] / 1000f) * 6f);
-			// Health gets 0 to b-1 points and damage gets the rest, so the two always add up to b
-			// and damage is never 0 when b > 0.
-			int i = UnityEngine.Random.RandomRange (0, b);
-			int j = b - i;
-			PlayerPrefs.SetInt("stats_ninja_hp_"+a, i);
-			PlayerPrefs.SetInt("stats_ninja_damagemultiplier_"+a, j);
+			int points = (int)((NinjaCosts [a] / 1000f) * 6f);
+			// Health gets 0 to points-1 and damage gets the rest, so the two always add up to
+			// points and damage is never 0 when points > 0.
+			int hp = UnityEngine.Random.RandomRange (0, points);
+			int damage = points - hp;
+			PlayerPrefs.SetInt("stats_ninja_hp_"+a, hp);
+			PlayerPrefs.SetInt("stats_ninja_damagemultiplier_"+a, damage);
 			// The starting belt is counted from the stats: one step for each level whose damage
 			// cap the damage points still exceed, and the count stops at the first cap that is not
 			// exceeded.
-			int k = 0;
+			int belt = 0;
 			for (int q=0; q < maxdamage.Length; q++) {
-				if (j > maxdamage [q]){
-					k += 1;
+				if (damage > maxdamage [q]){
+					belt += 1;
 				}
 				else {
 					break;
@@ -197,9 +197,9 @@ public class MenuManager : MonoBehaviour
 			}
 			// The health check goes on from the belt reached by damage, so the final belt is the
 			// first level whose caps cover both rolled stats.
-			for (int q=k; q < maxdamage.Length; q++) {
-				if (i > maxstamina [q]){
-					k += 1;
+			for (int q=belt; q < maxdamage.Length; q++) {
+				if (hp > maxstamina [q]){
+					belt += 1;
 				}
 				else {
 					break;
@@ -207,7 +207,7 @@ public class MenuManager : MonoBehaviour
 			}
 			// Fighter 0 is skipped by the loop, so its belt, health and damage keys stay unset and
 			// read as 0.
-			PlayerPrefs.SetInt ("beltlevel" + a, k);
+			PlayerPrefs.SetInt ("beltlevel" + a, belt);
 		}
 	}
 
