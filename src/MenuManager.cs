@@ -42,10 +42,10 @@ public class MenuManager : MonoBehaviour
 
     [Header("Счетчики для магазина")]
     int SelectedNinja;
-    int selectedBondage;
-    int selectedGloves;
-    int selectedKimono;
-    int selectedPants;
+    int shownBondage;
+    int shownGloves;
+    int shownKimono;
+    int shownPants;
     int selectBondage;
     int selectGloves;
     int selectKimono;
@@ -160,10 +160,10 @@ public class MenuManager : MonoBehaviour
         ChangePants(GlobalStack.selectpants);
         // The saved indices are copied back and then committed with the Select calls, so the
         // "chosen" and "shown" part are the same after start.
-        selectedBondage = GlobalStack.selectbondage;
-        selectedGloves = GlobalStack.selectgloves;
-        selectedKimono = GlobalStack.selectkimono;
-        selectedPants = GlobalStack.selectpants;
+        shownBondage = GlobalStack.selectbondage;
+        shownGloves = GlobalStack.selectgloves;
+        shownKimono = GlobalStack.selectkimono;
+        shownPants = GlobalStack.selectpants;
         SelectBondage();
         SelectPants();
         SelectKimono();
@@ -450,18 +450,18 @@ public class MenuManager : MonoBehaviour
     public void ChangeKimono(int count)
     {
         animcountcurrent++;
-        selectedKimono+=count;
+        shownKimono+=count;
         // Kimono, gloves and pants wrap in both directions, so stepping past either end continues
         // from the other end.
-        if (selectedKimono>=materialsM.Length)
-            selectedKimono-= materialsM.Length;
-        if (selectedKimono<0)
-            selectedKimono = materialsM.Length-1;
-        if (myCustomKimono[selectedKimono] == 1)
+        if (shownKimono>=materialsM.Length)
+            shownKimono-= materialsM.Length;
+        if (shownKimono<0)
+            shownKimono = materialsM.Length-1;
+        if (myCustomKimono[shownKimono] == 1)
         {
             btnBuyCustoms[1].SetActive(false);
             // The select button is shown only when the shown part differs from the chosen one.
-            if (selectKimono != selectedKimono)
+            if (selectKimono != shownKimono)
                 btnSelectCustoms[1].SetActive(true);
             else
                 btnSelectCustoms[1].SetActive(false);
@@ -471,20 +471,20 @@ public class MenuManager : MonoBehaviour
         {
             btnBuyCustoms[1].SetActive(true);
             btnSelectCustoms[1].SetActive(false);
-            textCosts[1].text = costKimono[selectedKimono].ToString();
+            textCosts[1].text = costKimono[shownKimono].ToString();
         }
         if (genderPlayer[SelectedNinja])
         {
             Material[] mats = personsMeshKimono[SelectedNinja].materials;
             // Male kimono colour goes to slot 2 and female to slot 1, because each mesh orders its
             // materials differently.
-            mats[2] = materialsM[selectedKimono];
+            mats[2] = materialsM[shownKimono];
             personsMeshKimono[SelectedNinja].materials = mats;
         }
         else
         {
             Material[] mats = personsMeshKimono[SelectedNinja].materials;
-            mats[1] = materialsW[selectedKimono];
+            mats[1] = materialsW[shownKimono];
             personsMeshKimono[SelectedNinja].materials = mats;
         }
     }
@@ -496,16 +496,16 @@ public class MenuManager : MonoBehaviour
     public void ChangePants(int count)
     {
         animcountcurrent++;
-        selectedPants += count;
-        if (selectedPants >= materialsM.Length)
-            selectedPants -= materialsM.Length;
-        if (selectedPants < 0)
-            selectedPants += materialsM.Length;
+        shownPants += count;
+        if (shownPants >= materialsM.Length)
+            shownPants -= materialsM.Length;
+        if (shownPants < 0)
+            shownPants += materialsM.Length;
         //паттерны кастома
-        if (myCustomPants[selectedPants] == 1)
+        if (myCustomPants[shownPants] == 1)
         {
             btnBuyCustoms[3].SetActive(false);
-            if (selectPants != selectedPants)
+            if (selectPants != shownPants)
                 btnSelectCustoms[3].SetActive(true);
             else
                 btnSelectCustoms[3].SetActive(false);
@@ -515,19 +515,19 @@ public class MenuManager : MonoBehaviour
         {
             btnBuyCustoms[3].SetActive(true);
             btnSelectCustoms[3].SetActive(false);
-            textCosts[3].text = costPants[selectedPants].ToString();
+            textCosts[3].text = costPants[shownPants].ToString();
         }
         //выбираем кастомизацию
         if (genderPlayer[SelectedNinja])
         {
             Material[] mats = personsMeshKimono[SelectedNinja].materials;//штаны в блоке материала одежд(3)
-            mats[3] = materialsM[selectedPants];
+            mats[3] = materialsM[shownPants];
             personsMeshKimono[SelectedNinja].materials = mats;
         }
         else
         {
             Material[] mats = personsMeshKimono[SelectedNinja].materials;//штаны в блоке материала одежд(3)
-            mats[3] = materialsW[selectedPants];
+            mats[3] = materialsW[shownPants];
             personsMeshKimono[SelectedNinja].materials = mats;
         }
     }
@@ -539,16 +539,16 @@ public class MenuManager : MonoBehaviour
     public void ChangeBondage(int count)
     {
         animcountcurrent++;
-        selectedBondage+=count;
-        if (selectedBondage >= materialsM.Length)
-            selectedBondage -= materialsM.Length;
-        if (selectedBondage < 0)
-            selectedBondage += materialsM.Length;
+        shownBondage+=count;
+        if (shownBondage >= materialsM.Length)
+            shownBondage -= materialsM.Length;
+        if (shownBondage < 0)
+            shownBondage += materialsM.Length;
         //паттерны кастома
-        if (myCustomBondage[selectedBondage] == 1)
+        if (myCustomBondage[shownBondage] == 1)
         {
             btnBuyCustoms[0].SetActive(false);
-            if (selectBondage != selectedBondage)
+            if (selectBondage != shownBondage)
                 btnSelectCustoms[0].SetActive(true);
             else
                 btnSelectCustoms[0].SetActive(false);
@@ -558,19 +558,19 @@ public class MenuManager : MonoBehaviour
         {
             btnBuyCustoms[0].SetActive(true);
             btnSelectCustoms[0].SetActive(false);
-            textCosts[0].text = costBondage[selectedBondage].ToString();
+            textCosts[0].text = costBondage[shownBondage].ToString();
         }
         //выбираем кастомизацию
         if (genderPlayer[SelectedNinja])
         {
             Material[] mats = personsMeshBondage[SelectedNinja].materials;
-            mats[0] = materialsM[selectedBondage];
+            mats[0] = materialsM[shownBondage];
             personsMeshBondage[SelectedNinja].materials = mats;
         }
         else
         {
             Material[] mats = personsMeshBondage[SelectedNinja].materials;
-            mats[0] = materialsW[selectedBondage];
+            mats[0] = materialsW[shownBondage];
             personsMeshBondage[SelectedNinja].materials = mats;
         }
     }
@@ -582,17 +582,17 @@ public class MenuManager : MonoBehaviour
     public void ChangeGloves(int count)
     {
         animcountcurrent++;
-        selectedGloves+=count;
-        if (selectedGloves >= materialsM.Length)
-            selectedGloves-= materialsM.Length;
-        if (selectedGloves < 0)
-            selectedGloves += materialsM.Length;
+        shownGloves+=count;
+        if (shownGloves >= materialsM.Length)
+            shownGloves-= materialsM.Length;
+        if (shownGloves < 0)
+            shownGloves += materialsM.Length;
 
         //паттерны кастома
-        if (myCustomGloves[selectedGloves] == 1)
+        if (myCustomGloves[shownGloves] == 1)
         {
             btnBuyCustoms[2].SetActive(false);
-            if (selectGloves != selectedGloves)
+            if (selectGloves != shownGloves)
                 btnSelectCustoms[2].SetActive(true);
             else
                 btnSelectCustoms[2].SetActive(false);
@@ -602,27 +602,27 @@ public class MenuManager : MonoBehaviour
         {
             btnBuyCustoms[2].SetActive(true);
             btnSelectCustoms[2].SetActive(false);
-            textCosts[2].text = costGloves[selectedGloves].ToString();
+            textCosts[2].text = costGloves[shownGloves].ToString();
         }
 
         //выбираем кастомизацию
         if (genderPlayer[SelectedNinja])
         {
             Material[] mats = personsMeshGloves[SelectedNinja].materials;
-            mats[0] = materialsM[selectedGloves];
+            mats[0] = materialsM[shownGloves];
             personsMeshGloves[SelectedNinja].materials = mats;
         }
         else
         {
             Material[] mats = personsMeshGloves[SelectedNinja].materials;
-            mats[0] = materialsW[selectedGloves];
+            mats[0] = materialsW[shownGloves];
             personsMeshGloves[SelectedNinja].materials = mats;
         }
     }
     public void SelectKimono()
     {
-        selectKimono = selectedKimono;
-		GlobalStack.selectkimono = selectedKimono;
+        selectKimono = shownKimono;
+		GlobalStack.selectkimono = shownKimono;
     }
 
 	void OnApplicationQuit() {
@@ -631,19 +631,19 @@ public class MenuManager : MonoBehaviour
 
     public void SelectBondage()
     {
-        selectBondage = selectedBondage;
-		GlobalStack.selectbondage = selectedBondage;
+        selectBondage = shownBondage;
+		GlobalStack.selectbondage = shownBondage;
 		
     }
     public void SelectGloves()
     {
-        selectGloves = selectedGloves;
-		GlobalStack.selectgloves = selectedGloves;
+        selectGloves = shownGloves;
+		GlobalStack.selectgloves = shownGloves;
     }
     public void SelectPants()
     {
-        selectPants = selectedPants;
-		GlobalStack.selectpants = selectedPants;
+        selectPants = shownPants;
+		GlobalStack.selectpants = shownPants;
     }
     public void _TryToBuyNinja()
     {
@@ -685,7 +685,7 @@ public class MenuManager : MonoBehaviour
     public void _TryToBuySkinGloves()
     {
         var money = PlayerPrefs.GetInt("money");
-        int i = selectedGloves;
+        int i = shownGloves;
         if (money >= costGloves[i])
         {
             money -= costGloves[i];
@@ -701,7 +701,7 @@ public class MenuManager : MonoBehaviour
     }
     public void _TryToBuySkinKimono()
     {
-		int i = selectedKimono;
+		int i = shownKimono;
         var money = PlayerPrefs.GetInt("money");
         if (money >= costKimono[i])
         {
@@ -718,7 +718,7 @@ public class MenuManager : MonoBehaviour
     }
     public void _TryToBuySkinPants()
     {
-		int i = selectedPants;
+		int i = shownPants;
         var money = PlayerPrefs.GetInt("money");
         if (money >= costPants[i])
         {
@@ -735,7 +735,7 @@ public class MenuManager : MonoBehaviour
     }
     public void _TryToBuySkinBondage()
     {
-		int i = selectedBondage;
+		int i = shownBondage;
         var money = PlayerPrefs.GetInt("money");
         if (money >= costBondage[i])
         {
@@ -940,19 +940,19 @@ public class MenuManager : MonoBehaviour
     {
         // Each loop only steps forward and relies on wrap-around, so it ends within one full
         // cycle.
-        while (selectBondage != selectedBondage)
+        while (selectBondage != shownBondage)
         {
             ChangeBondage(1);
         }
-        while (selectGloves != selectedGloves)
+        while (selectGloves != shownGloves)
         {
             ChangeGloves(1);
         }
-        while (selectKimono != selectedKimono)
+        while (selectKimono != shownKimono)
         {
             ChangeKimono(1);
         }
-        while (selectPants != selectedPants)
+        while (selectPants != shownPants)
         {
             ChangePants(1);
         }
