@@ -222,7 +222,7 @@ public class MenuManager : MonoBehaviour
             {
                 animators[SelectedNinja].SetTrigger("action");
                 // Random.Range with ints excludes the top, so "random" is 0, 1 or 2.
-                animators[SelectedNinja].SetFloat("random", (float)UnityEngine.Random.Range(0, 3));
+                animators[SelectedNinja].SetFloat("random", UnityEngine.Random.Range(0, 3));
             }
             animcountcurrent = 0;
         }
