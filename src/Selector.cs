@@ -35,7 +35,7 @@ public class Selector : MonoBehaviour {
                     // Every hit of a move takes its damage from the move's first hit. The base is
                     // 5, 10, 15 or 16, plus base*level/10 in integer division. Example: Medium at
                     // level 3 gives 10 + 30/10 = 13.
-                    players[GlobalStack.selectperson].moves[0].attackMoves[i].hits[j].damageOnHit = DamageReroll(players[GlobalStack.selectperson].moves[0].attackMoves[i].hits[0].hitStrength) + DamageReroll(players[GlobalStack.selectperson].moves[0].attackMoves[i].hits[0].hitStrength) * GlobalStack.currentDamagelvl / 10;
+                    players[GlobalStack.selectperson].moves[0].attackMoves[i].hits[j].damageOnHit = BaseDamage(players[GlobalStack.selectperson].moves[0].attackMoves[i].hits[0].hitStrength) + BaseDamage(players[GlobalStack.selectperson].moves[0].attackMoves[i].hits[0].hitStrength) * GlobalStack.currentDamagelvl / 10;
                     players[GlobalStack.selectperson].moves[0].attackMoves[i].hits[j].damageScaling = false;
                 }
             }
@@ -59,7 +59,7 @@ public class Selector : MonoBehaviour {
             {
                 for (int j = 0; j < bots[GlobalStack.selectenemy].moves[0].attackMoves[i].hits.Length; j++)
                 {
-                    bots[GlobalStack.selectenemy].moves[0].attackMoves[i].hits[j].damageOnHit = DamageReroll(bots[GlobalStack.selectenemy].moves[0].attackMoves[i].hits[0].hitStrength) + DamageReroll(bots[GlobalStack.selectenemy].moves[0].attackMoves[i].hits[0].hitStrength) * enemydamage / 10;
+                    bots[GlobalStack.selectenemy].moves[0].attackMoves[i].hits[j].damageOnHit = BaseDamage(bots[GlobalStack.selectenemy].moves[0].attackMoves[i].hits[0].hitStrength) + BaseDamage(bots[GlobalStack.selectenemy].moves[0].attackMoves[i].hits[0].hitStrength) * enemydamage / 10;
                     bots[GlobalStack.selectenemy].moves[0].attackMoves[i].hits[j].damageScaling = false;
                 }
             }
@@ -89,7 +89,7 @@ public class Selector : MonoBehaviour {
 
     }
 
-    private int DamageReroll(HitStrengh type)
+    private int BaseDamage(HitStrengh type)
     {
         // Weak-5
         // Medium-10
