@@ -27,7 +27,7 @@ public class GBNHZshow : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        HZInterstitialAd.AdDisplayListener a = delegate (string adState, string adTag)
+        HZInterstitialAd.AdDisplayListener listener = delegate (string adState, string adTag)
         {
             if (adState.Equals("show"))
             {
@@ -57,7 +57,7 @@ public class GBNHZshow : MonoBehaviour
             {
             }
         };
-        HZInterstitialAd.SetDisplayListener(a);
+        HZInterstitialAd.SetDisplayListener(listener);
     }
     void OnEnable()
     {

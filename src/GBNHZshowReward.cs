@@ -24,7 +24,7 @@ public class GBNHZshowReward : MonoBehaviour {
     }
 
 	void Start () {
-        HZIncentivizedAd.AdDisplayListener a = delegate (string adState, string adTag)
+        HZIncentivizedAd.AdDisplayListener listener = delegate (string adState, string adTag)
         {
             if (adState.Equals("show"))
             {
@@ -61,7 +61,7 @@ public class GBNHZshowReward : MonoBehaviour {
             {
             }
         };
-        HZIncentivizedAd.SetDisplayListener(a);
+        HZIncentivizedAd.SetDisplayListener(listener);
 
     }
     void PauseOn()
